@@ -87,7 +87,7 @@ namespace Example
 
             DI.AddBinding(new[] { typeof(IReader), typeof(IWriter) }, typeof(Store), true);
             Console.WriteLine($"3. IReader and IWriter -> {DI.Get<IReader>().GetType().Name}, " +
-                $"one object: {(object)DI.Get<IReader>() == DI.Get<IWriter>()}");
+                $"one object: {DI.Get<IReader>() == DI.Get<IWriter>()}");
 
             var tickets = 0;
             var texts = 0;
